@@ -1,0 +1,7 @@
+/// <summary>
+/// The torch's light states: idle, decaying, or refilling.
+/// </summary>
+public enum TorchState
+{
+    Idle, Decay, Refill
+}
