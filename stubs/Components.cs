@@ -42,7 +42,7 @@ namespace UnityEngine
 
         public override string ToString()
         {
-            return "Animator " + string.Join(" ", parameters.Select(p => FormattableString.Invariant($"{p.Key}={p.Value:0.##}")));
+            return "Animator" + string.Concat(parameters.Select(p => FormattableString.Invariant($" {p.Key}={p.Value:0.##}")));
         }
     }
 
@@ -164,10 +164,29 @@ namespace UnityEngine.UI
 
 namespace TMPro
 {
+    /// <summary>
+    /// Text set on an active object is shown: printed as `text NAME: TEXT`.
+    /// </summary>
     public class TextMeshProUGUI : UnityEngine.Component
     {
-        public string text;
+        private string shown;
         public float fontSize;
+
+        public string text
+        {
+            get
+            {
+                return shown;
+            }
+            set
+            {
+                shown = value;
+                if (gameObject.activeInHierarchy)
+                {
+                    Console.WriteLine("text " + gameObject.name + ": " + value);
+                }
+            }
+        }
 
         public override string ToString()
         {
