@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.Experimental.Rendering.Universal;
 using UnityEngine.UI;
 
 /// <summary>
@@ -121,6 +123,74 @@ public static class Host
             MakeButton("PlayAgainButton", endMenu, menu.OnPlayAgainClicked);
             MakeButton("BackToMenuButton", endMenu, menu.OnMenuClicked);
         }
+        else
+        {
+            BuildLevel(index, transition);
+        }
+    }
+
+    private static void BuildLevel(int index, TransitionManager transition)
+    {
+        Add<SceneMusicPlayer>(Make("Music"), "Music", "LevelMusic");
+        GameObject popup = Make("InteractUIPopup");
+        popup.SetActive(false);
+        Add<InteractUIPopup>(popup, "text", Add<TextMeshProUGUI>(popup));
+        GameObject manager = Make("GameManager");
+        Add<Animator>(manager);
+        Add<GameManager>(manager, "LightUIColor", new Color(1, 0.8f, 0.4f, 1), "RedUIColor", new Color(1, 0, 0, 1), "transitionManagerScript", transition, "interactUIPopupPrefab", popup);
+        GameObject score = Make("ScoreManager");
+        Add<ScoreManager>(score, "text", Add<TextMeshProUGUI>(Make("ScoreText", score)), "canShowUI", true, "shouldResetScore", index == 2);
+        GameObject lightBar = Make("LightBarUI");
+        Add<Slider>(lightBar);
+        Make("Background", lightBar);
+        Add<Image>(Make("Fill", Make("Fill Area", lightBar)));
+        GameObject player = Make("Player");
+        player.tag = "Player";
+        Add<Collider2D>(player);
+        Add<PlayerMovement>(player, "Rb", Add<Rigidbody2D>(player), "anim", Add<Animator>(player));
+        Add<TorchLight>(player);
+        Add<Light2D>(Make("PlayerLight", player));
+        Add<LightZone>(Make("Campfire"));
+        MakeTorch("Torch", true, false);
+        MakeTorch("LitTorch", true, true);
+        MakeTorch("DeadTorch", false, false);
+        List<TorchControl> areaTorches = new List<TorchControl> { MakeTorch("AreaTorch1", true, false), MakeTorch("AreaTorch2", true, false) };
+        Add<AreaTriggerTorches>(Make("TorchArea"), "torchesToAffect", areaTorches);
+        foreach (string coinName in new[] { "Coin1", "Coin2" })
+        {
+            GameObject coin = Make(coinName);
+            MakeInteractable(coin, Add<CollectableControl>(coin).CollectCollectible);
+        }
+        Add<GemFloatingEnterAreaHum>(Make("GemArea"));
+        GameObject gem = Make("Gem");
+        MakeInteractable(gem, Add<GemControl>(gem, "animGem", Add<Animator>(gem)).CollectGem);
+        GameObject portal = Make("ExitPortal");
+        Add<ExitPortal>(portal, "exitActive", true, "collider", Make("PortalCollider", portal), "activeGroup", Make("PortalActive", portal));
+        Add<ExitPortalTeleportTrigger>(Make("PortalTrigger"));
+        GameObject labyrinthExit = Make("LabyrinthExit");
+        MakeInteractable(labyrinthExit, Add<LabyrinthExit>(labyrinthExit).OnLabyrinthReached);
+        Add<LightReminderUIMessage>(Make("Reminder"));
+    }
+
+    /// <summary>
+    /// A torch whose light child holds its Light2D and light zone; E at the torch lights it.
+    /// </summary>
+    private static TorchControl MakeTorch(string name, bool canBeLit, bool isLit)
+    {
+        GameObject torch = Make(name);
+        GameObject flame = Make(name + "Flame", torch);
+        Add<Light2D>(flame, "intensity", 1f);
+        Add<LightZone>(flame);
+        TorchControl control = Add<TorchControl>(torch, "canBeLit", canBeLit, "light", flame, "isLit", isLit, "animTorch", Add<Animator>(torch));
+        MakeInteractable(torch, control.LightTorch);
+        return control;
+    }
+
+    private static void MakeInteractable(GameObject gameObject, UnityAction action)
+    {
+        UnityEvent interactAction = new UnityEvent();
+        interactAction.AddListener(action);
+        Add<Interactables>(gameObject, "interactKey", KeyCode.E, "interactAction", interactAction);
     }
 
     private static GameObject Make(string name, GameObject parent = null)

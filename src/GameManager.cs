@@ -111,6 +111,7 @@ public class GameManager : MonoBehaviour
     private void CheckEndGame()
     {
         gameRunning = false;
+        EventManager.TriggerEvent("GameEnd");
         if (reachedEnd)
         {
             LoadWinScene();

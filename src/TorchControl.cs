@@ -50,14 +50,15 @@ public class TorchControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Area-trigger path. It uses a different animation trigger, does not activate the light object
-    /// itself, and raises no refill event.
+    /// Area-trigger path. It shows the light object as LightTorch does, uses a different animation
+    /// trigger, and raises no refill event.
     /// </summary>
     public void TriggerLight()
     {
         if (!isLit)
         {
             isLit = true;
+            light.SetActive(true);
             animTorch.SetTrigger("LitByTrigger");
             ActivateLightSound();
         }

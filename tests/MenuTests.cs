@@ -44,6 +44,7 @@ public class MenuTests
         string output = Game.Play(Game.ToLevel);
         Assert.Contains("play MenuMusic", output);
         Assert.Contains("play IntroAnimationMusic", output);
+        Assert.Contains("play LevelMusic", output);
     }
 
     [Fact]
@@ -55,6 +56,14 @@ public class MenuTests
         Assert.Contains("text IntroText: Keep your torch burning and find the way out.", parts[1]);
         Assert.DoesNotContain("scene 2", parts[2]);
         Assert.Contains("scene 2", parts[3]);
+    }
+
+    [Fact]
+    public void EndMenuPlaysAgainOrGoesBackToTheMenu()
+    {
+        string lose = "leave Campfire\nwait 7";
+        Assert.Contains("scene 4", Game.Play(Game.ToLevel, lose, "click PlayAgainButton", "wait 1.1"));
+        Assert.Equal(2, Game.Count(Game.Play(Game.ToLevel, lose, "click BackToMenuButton", "wait 1.1"), "scene 0"));
     }
 
     [Fact]
