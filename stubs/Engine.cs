@@ -67,9 +67,10 @@ namespace UnityEngine
                     Call(behaviour, message);
                 }
             }
+            routines.RemoveAll(entry => entry.owner.destroyed);
             foreach (var entry in routines.ToArray())
             {
-                if (!entry.owner.destroyed && time + 1e-6 >= entry.until)
+                if (time + 1e-6 >= entry.until)
                 {
                     routines.Remove(entry);
                     Resume(entry.owner, entry.routine);
