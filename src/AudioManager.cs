@@ -24,10 +24,11 @@ public class AudioManager : MonoBehaviour
         audioSources = Resources.Load<AudioSourcesSO>(typeof(AudioSourcesSO).Name);
         sounds = audioSources.Sounds;
 
-        // A second instance destroys itself and leaves the first as instance.
+        // A second instance destroys itself and leaves the first, with its sources, as instance.
         if (instance != null)
         {
             Destroy(gameObject);
+            return;
         }
         else
         {
@@ -48,6 +49,11 @@ public class AudioManager : MonoBehaviour
     private void OnEnable()
     {
         EventManager.StartListening("GameEnd", gameEndListener);
+    }
+
+    private void OnDisable()
+    {
+        EventManager.StopListening("GameEnd", gameEndListener);
     }
 
     public Sound Play(string sound)

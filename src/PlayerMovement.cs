@@ -122,5 +122,6 @@ public class PlayerMovement : MonoBehaviour
     private void StopSound()
     {
         AudioManager.instance.StopSound(sound);
+        playingSound = false;
     }
 }

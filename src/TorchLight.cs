@@ -115,7 +115,11 @@ public class TorchLight : MonoBehaviour
 
     private void PlayerEnterLight()
     {
-        SetState(TorchState.Idle);
+        // A refill in progress runs on and ends in Idle.
+        if (state != TorchState.Refill)
+        {
+            SetState(TorchState.Idle);
+        }
     }
 
     private void PlayerExitLight()

@@ -67,7 +67,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void AudioManagerWarnsOnUnknownNamesPicksOneOfTheGivenAndLogsStoppingNull()
+    public void AudioManagerWarnsOnUnknownNamesPicksOneOfTheGivenLogsStoppingNullAndOutlivesADuplicate()
     {
         Game.Play();
         Sound missing = null;
@@ -88,5 +88,14 @@ public class MenuTests
         Assert.Equal(30, Game.Count(output, "play MenuHover") + Game.Count(output, "play MenuClick"));
         Assert.Equal(30, Game.Count(output, "play Footsteps1") + Game.Count(output, "play Footsteps2") + Game.Count(output, "play GemHum"));
         Assert.All(new[] { "MenuHover", "MenuClick", "Footsteps1", "Footsteps2", "GemHum" }, name => Assert.Contains("play " + name, output));
+
+        Sound click = null;
+        Game.Output(() =>
+        {
+            new GameObject("AudioManager").AddComponent<AudioManager>();
+            Engine.Frame();
+            click = AudioManager.instance.Play("MenuClick");
+        });
+        Assert.True(click.source != null);
     }
 }
