@@ -90,7 +90,7 @@ public class AudioManager : MonoBehaviour
 
         // The int overload excludes the max, so idx is 0, 1 or 2. A 0 falls through to sound3, so
         // each sound has one chance in three.
-        int idx = (int)Random.Range(0, 3);
+        int idx = Random.Range(0, 3);
 
         if (idx == 1)
         {
@@ -114,7 +114,7 @@ public class AudioManager : MonoBehaviour
         }
 
         // idx is only ever 0 or 1.
-        int idx = (int)Random.Range(0, 2);
+        int idx = Random.Range(0, 2);
 
         if (idx == 0)
         {
